@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// None is the first value, so it is the default.
+/// </summary>
+public enum BagWeaponType
+{
+    None,
+    Knife,
+    Ant,
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// No behaviour beyond the base state.
+/// </summary>
+public class PlayerBattleIdleState : UnitBattleIdleState
+{
+}

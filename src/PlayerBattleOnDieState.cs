@@ -1,0 +1,27 @@
+using CommonFramework.Runtime;
+using UnityEngine;
+
+public class PlayerBattleOnDieState : UnitBattleOnDieState
+{
+    /// <summary>
+    /// owner is not stored; this state only reports the loss.
+    /// </summary>
+    public PlayerBattleOnDieState(Unit owner, System.Action callback)
+    {
+        this.callback = callback;
+    }
+
+    public override void OnStateEnter()
+    {
+        // A loss passes no enemy, so EndBattle takes the game-over branch.
+        MonoSingleton<TheGameManager>.Instance.EndBattle(false);
+    }
+
+    public override void OnStateUpdate()
+    {
+    }
+
+    public override void OnStateExit()
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty marker state.
+/// </summary>
+public class UnitBattleIdleState : UnitBaseState
+{
+}

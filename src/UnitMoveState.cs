@@ -1,0 +1,6 @@
+/// <summary>
+/// Empty base for move states. The hooks come from UnitBaseState.
+/// </summary>
+public class UnitMoveState : UnitBaseState
+{
+}
