@@ -39,7 +39,8 @@ namespace UnityEngine.AddressableAssets
             return new AsyncOperationHandle<IList<T>>(true, found);
         }
 
-        public static void Release<T>(AsyncOperationHandle<T> handle) => handle.released = true;
+        /// <summary>Nothing is held for a handle here, so there is nothing to let go.</summary>
+        public static void Release<T>(AsyncOperationHandle<T> handle) { }
     }
 }
 
@@ -49,8 +50,6 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
 
     public sealed class AsyncOperationHandle<T>
     {
-        internal bool released;
-
         internal AsyncOperationHandle(bool succeeded, T result)
         {
             Status = succeeded ? AsyncOperationStatus.Succeeded : AsyncOperationStatus.Failed;
