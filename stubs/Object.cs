@@ -24,10 +24,6 @@ namespace UnityEngine
 
         public static bool operator !=(Object a, Object b) => !(a == b);
 
-        public override bool Equals(object other) => other is Object o ? this == o : other == null && destroyed;
-
-        public override int GetHashCode() => base.GetHashCode();
-
         public override string ToString() => name + " (" + GetType().FullName + ")";
 
         public static void Destroy(Object obj)
