@@ -10,7 +10,7 @@ namespace UnityEngine.AddressableAssets
 {
     public static class Addressables
     {
-        public enum MergeMode { None, Union, Intersection }
+        public enum MergeMode { Intersection }
 
         internal static readonly List<(string address, object asset, string[] labels)> catalog = new List<(string, object, string[])>();
 
@@ -27,14 +27,13 @@ namespace UnityEngine.AddressableAssets
         }
 
         public static AsyncOperationHandle<IList<T>> LoadAssetsAsync<T>(object key, Action<T> callback) =>
-            LoadAssetsAsync(new[] { key }, callback, MergeMode.Union);
+            LoadAssetsAsync(new[] { key }, callback, MergeMode.Intersection);
 
         public static AsyncOperationHandle<IList<T>> LoadAssetsAsync<T>(IEnumerable keys, Action<T> callback, MergeMode mode)
         {
             var list = keys.Cast<object>().ToList();
             if (list.Any(k => !catalog.Any(e => Carries(e, k)))) return new AsyncOperationHandle<IList<T>>(false, default);
-            var found = catalog.Where(e => e.asset is T && (mode == MergeMode.Intersection ? list.All(k => Carries(e, k)) : list.Any(k => Carries(e, k))))
-                .Select(e => (T)e.asset).ToList();
+            var found = catalog.Where(e => e.asset is T && list.All(k => Carries(e, k))).Select(e => (T)e.asset).ToList();
             found.ForEach(a => callback?.Invoke(a));
             return new AsyncOperationHandle<IList<T>>(true, found);
         }
@@ -46,7 +45,7 @@ namespace UnityEngine.AddressableAssets
 
 namespace UnityEngine.ResourceManagement.AsyncOperations
 {
-    public enum AsyncOperationStatus { None, Succeeded, Failed }
+    public enum AsyncOperationStatus { Succeeded, Failed }
 
     public sealed class AsyncOperationHandle<T>
     {
