@@ -14,14 +14,15 @@ public class DialogSystem : MonoBehaviour{
     public Image LopPoint2;
     public Image LopPoint3;
     public TMP_Text Text;
-    private void Awake() {
-        // Subscribed in Awake but released in OnDisable, so re-enabling the object without a new
-        // Awake leaves the handler unsubscribed.
+    private void OnEnable() {
+        // Subscribed on enable and released in OnDisable, so re-enabling the object subscribes the
+        // handler again.
         EventCenter.StartListenToEvent<DialogEvent>(DialogHandle);
     }
 
     private void Update() {
-        if(Input.GetKeyUp(KeyCode.T)){
+        // While a dialog is on screen T is ignored, so two dialogs never share the text box.
+        if(Input.GetKeyUp(KeyCode.T) && !BackImage.gameObject.activeSelf){
             EventCenter.TriggerEvent(new DialogEvent(DialogList.DialogList1));
         }
     }

@@ -255,11 +255,15 @@ namespace UnityEngine
         internal bool awoken;
         internal bool started;
 
+        /// <summary>Awake the first time, then OnEnable each time the script comes alive.</summary>
         internal void Awake()
         {
-            if (awoken) return;
-            awoken = true;
-            Engine.Send(this, "Awake");
+            if (!awoken)
+            {
+                awoken = true;
+                Engine.Send(this, "Awake");
+            }
+            if (enabled) Engine.Send(this, "OnEnable");
         }
 
         public Coroutine StartCoroutine(System.Collections.IEnumerator routine) => Engine.StartCoroutine(this, routine);
