@@ -27,11 +27,11 @@ public class AntBattleAI : EnemyBattleAIBase
     private void StartAction()
     {
         Debug.Log("StartAction");
-        // Aims along x only. The y component is replaced by the owner's own height, not a
-        // difference, so the distance check also counts that height.
+        // Aims along x only. The y component is dropped, so the distance check is the horizontal
+        // gap and the move stays at the owner's height.
         moveDirection= (MonoSingleton<UnitManager>.Instance.Player.transform.position- owner.transform.position);
         moveDirection=
-            new Vector2(moveDirection.x, owner.transform.position.y);
+            new Vector2(moveDirection.x, 0);
         if (moveDirection.magnitude > attackDistance)
         {
             MoveAnimationHandle(true);

@@ -171,7 +171,7 @@ public class UnitManager : CommonFramework.Runtime.MonoSingleton<UnitManager>
         var transform = GameObject.Find("PlayerRoot").transform;
         var go = GameObject.Instantiate(playerTemplate.gameObject);
         go.transform.position = transform.position;
-        go.transform.rotation = new Quaternion(0, 0, 0, 0);
+        go.transform.rotation = Quaternion.identity;
         var player = go.GetComponent<Player>();
         player.UnitData = BattlePlayerData.Clone();
         // From here Player refers to the battle instance.
@@ -188,7 +188,7 @@ public class UnitManager : CommonFramework.Runtime.MonoSingleton<UnitManager>
             enemyGo = Resources.Load("Ant").GameObject();
             var go = GameObject.Instantiate(enemyGo);
             go.transform.position = transform.position;
-            go.transform.rotation = new Quaternion(0, 0, 0, 0);
+            go.transform.rotation = Quaternion.identity;
             var enemy = go.GetComponent<Enemy>();
             enemy.UnitData = unitData.Clone();
             enemy.EnemyBattleAI = new AntBattleAI(enemy);

@@ -12,6 +12,7 @@ public class BattleTests : GameTest
         ToBattle();
         Assert.Equal(2, Engine.SceneNumber);
         Assert.True(Playing("Battle"));
+        Assert.Equal((1f, 1f), (Player.transform.rotation.w, Ant.transform.rotation.w));
         Play("wait 1");
         Assert.InRange(Ant.transform.position.x - Player.transform.position.x, 0.4f, 0.5f);
         Assert.Equal(9, Player.UnitData.HealthPoint);
@@ -29,6 +30,17 @@ public class BattleTests : GameTest
         Assert.False(Player.AttackHitBox.activeSelf);
         Play("wait 1", "press J", "wait 0.1");
         Assert.Equal(8, Ant.UnitData.HealthPoint);
+    }
+
+    [Fact]
+    public void AntOnRaisedGroundWalksToThePlayerAtItsOwnHeightAndHitsIt()
+    {
+        ToBattle();
+        foreach (var t in new[] { Find("Ground").transform, Player.transform, Ant.transform })
+            t.position += new Vector3(0, 1, 0);
+        Play("wait 1.5");
+        Assert.Equal(1.1f, Ant.transform.position.y, 3);
+        Assert.Equal(9, Player.UnitData.HealthPoint);
     }
 
     [Fact]
