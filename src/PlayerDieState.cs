@@ -14,7 +14,7 @@ public class PlayerDieState : UnitDieState
     public override void OnStateEnter()
     {
         Debug.Log(owner?.ToString()+ " isDie");
-        Object.Destroy(owner);
+        Object.Destroy(owner.gameObject);
     }
 
     public override void OnStateUpdate()
