@@ -11,6 +11,7 @@ public class PhotoFrameHandle : MonoBehaviour
     public int PhotoFrameNumber = -1;
     public SpriteRenderer Photo;
     public SpriteRenderer BigPhoto;
+    private Vector3? authoredScale;
     public void LookPhoto(){
         Photo.gameObject.SetActive(false);
         StartCoroutine(MagnifyPhoto());
@@ -18,9 +19,10 @@ public class PhotoFrameHandle : MonoBehaviour
 
     private IEnumerator MagnifyPhoto(){
         BigPhoto.gameObject.SetActive(true);
-        // The authored scale is captured before zeroing, so it must be set in the scene; calling
-        // again mid-animation captures a partly grown scale.
-        var targetScale = BigPhoto.transform.localScale;
+        // The authored scale is captured once, before the first zeroing, so it must be set in the
+        // scene; calling again mid-animation still grows to it.
+        authoredScale ??= BigPhoto.transform.localScale;
+        var targetScale = authoredScale.Value;
         BigPhoto.transform.localScale = new Vector3(0, 0, BigPhoto.transform.localScale.z);
         var currentTime = 0f;
         while(currentTime <= 1){

@@ -4,7 +4,7 @@ using UnityEngine;
 public class PlayerBattleOnDieState : UnitBattleOnDieState
 {
     /// <summary>
-    /// owner is not stored; this state only reports the loss.
+    /// owner is not stored; this state only reports the loss, then fires its callback.
     /// </summary>
     public PlayerBattleOnDieState(Unit owner, System.Action callback)
     {
@@ -15,6 +15,7 @@ public class PlayerBattleOnDieState : UnitBattleOnDieState
     {
         // A loss passes no enemy, so EndBattle takes the game-over branch.
         MonoSingleton<TheGameManager>.Instance.EndBattle(false);
+        callback?.Invoke();
     }
 
     public override void OnStateUpdate()

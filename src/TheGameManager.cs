@@ -384,16 +384,16 @@ public class TheGameManager : MonoSingleton<TheGameManager>
 
     private bool bagOpened = false;
     /// <summary>
-    /// Toggles the bag. Opening locks movement and needs an object named BagPanel; closing uses the
-    /// BagSystem found when it was opened.
+    /// Toggles the bag. Opening locks movement (of a player, once there is one) and needs an object
+    /// named BagPanel, else the bag stays closed; closing uses the BagSystem found when it was opened.
     /// </summary>
     public void OpenBag()
     {
         if (bagOpened == false)
         {
-            MonoSingleton<UnitManager>.Instance.Player.FixMoveSwitch(false);
-            BagSystem = GameObject.Find("BagPanel").GetComponent<BagSystem>();
-            // The flag becomes true only if the panel has a BagSystem.
+            MonoSingleton<UnitManager>.Instance.Player?.FixMoveSwitch(false);
+            BagSystem = GameObject.Find("BagPanel")?.GetComponent<BagSystem>();
+            // The flag becomes true only if a BagPanel with a BagSystem is found.
             if (BagSystem != null)
             {
                 BagSystem.OpenBag();
