@@ -146,8 +146,7 @@ public class EnemyAIBase
 		float x = Random.Range(-1f, 1f);
 		float z = 1f - Mathf.Abs(x);
 		int zNumber = Random.Range(0, 2);
-		if (zNumber == 0) z = z;
-		else z = -z;
+		if (zNumber != 0) z = -z;
 		return new Vector3(x, 0, z);
 	}
 
