@@ -49,14 +49,12 @@ public class BagSystem : MonoBehaviour
             case BagWeaponType.Knife:
                 var knifeResource = Resources.Load("KnifeWeapon").GetComponent<BagWeapon>();
                 ActiveBagHandle = GameObject.Instantiate(knifeResource);
-                var image1 = Resources.Load<Sprite>("KnifePlayerUI");
-                PlayerImage.sprite = image1;
+                PlayerImage.sprite = Resources.Load<Sprite>("KnifePlayerUI");
                 break;
             case BagWeaponType.Ant:
                 var antResource = Resources.Load("AntWeapon").GetComponent<BagWeapon>();
                 ActiveBagHandle = GameObject.Instantiate(antResource);
-                var image2 = Resources.Load<Sprite>("AntPlayerUI");
-                PlayerImage.sprite = image2;
+                PlayerImage.sprite = Resources.Load<Sprite>("AntPlayerUI");
                 break;
         }
 
@@ -145,12 +143,10 @@ public class BagSystem : MonoBehaviour
             switch (MonoSingleton<TheGameManager>.Instance.CurrentWeapon)
             {
                 case BagWeaponType.Knife:
-                    var image1 = Resources.Load<Sprite>("KnifePlayerUI");
-                    PlayerImage.sprite = image1;
+                    PlayerImage.sprite = Resources.Load<Sprite>("KnifePlayerUI");
                     break;
                 case BagWeaponType.Ant:
-                    var image2 = Resources.Load<Sprite>("AntPlayerUI");
-                    PlayerImage.sprite = image2;
+                    PlayerImage.sprite = Resources.Load<Sprite>("AntPlayerUI");
                     break;
             }
             

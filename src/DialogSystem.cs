@@ -89,8 +89,7 @@ public class DialogSystem : MonoBehaviour{
         // 50-character line takes about half a second at normal frame rates.
         for (int i = 1; i <= dialogEvent.DialogList[number].LogData.Length; i++)
         {
-            var text = dialogEvent.DialogList[number].LogData.Substring(0, i);
-            Text.text = text;
+            Text.text = dialogEvent.DialogList[number].LogData.Substring(0, i);
             yield return new WaitForSeconds(0.01f); 
         }
         complete?.Invoke();

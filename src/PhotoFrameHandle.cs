@@ -28,7 +28,7 @@ public class PhotoFrameHandle : MonoBehaviour
         while(currentTime <= 1){
             // Lerping from the current scale with a rising t eases out and reaches the target
             // early; the final assignment snaps it exactly.
-            BigPhoto.transform.localScale = Vector3.Lerp(BigPhoto.transform.localScale, targetScale, currentTime/1);
+            BigPhoto.transform.localScale = Vector3.Lerp(BigPhoto.transform.localScale, targetScale, currentTime);
             currentTime += Time.deltaTime;
             yield return null;
         }

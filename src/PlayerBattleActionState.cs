@@ -108,7 +108,7 @@ public class PlayerBattleActionState : UnitBattleActionState
         float move = Input.GetAxis("Horizontal");
 
 
-        rb.velocity = new Vector2(move * 1000 / 1000, rb.velocity.y);
+        rb.velocity = new Vector2(move, rb.velocity.y);
         // jumpNumberLimit 1 allows one jump until the ground ray resets the count.
         if (Input.GetKeyDown(KeyCode.W) && jumpNumber < jumpNumberLimit)
         {
