@@ -9,7 +9,7 @@ using UnityEngine.EventSystems;
 public class BagWeapon : BagHandle, IPointerDownHandler, IDragHandler, IPointerUpHandler
 {
     private RectTransform rectTransform;
-    private Vector2 rootTransform;
+    private Vector2 dragStartPosition;
     private bool isDragging = false;
 
     public bool IsActive;
@@ -33,7 +33,7 @@ public class BagWeapon : BagHandle, IPointerDownHandler, IDragHandler, IPointerU
         }
         isDragging = true;
         // Saved so ReSet can return the item to where this drag started.
-        rootTransform = rectTransform.anchoredPosition;
+        dragStartPosition = rectTransform.anchoredPosition;
     }
 
     public void OnDrag(PointerEventData eventData)
@@ -66,6 +66,6 @@ public class BagWeapon : BagHandle, IPointerDownHandler, IDragHandler, IPointerU
     public void ReSet()
     {
         // Restores the anchored position captured at the last pointer-down.
-        rectTransform.anchoredPosition = rootTransform;
+        rectTransform.anchoredPosition = dragStartPosition;
     }
 }

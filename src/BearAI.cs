@@ -16,7 +16,7 @@ public class BearAI : EnemyAIBase
         followMinTime = 20;
         followMaxTime = 30;
         attackMaxTime = 3;
-        attackMixTime = 2;
+        attackMinTime = 2;
     }
 
     public override void OnHitHandle(Unit attackUnit, System.Action nextAction)

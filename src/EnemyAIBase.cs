@@ -28,7 +28,7 @@ public class EnemyAIBase
 	protected int followMinTime = 20;
 	protected int followMaxTime = 30;
 
-	protected int attackMixTime = 2;
+	protected int attackMinTime = 2;
 	protected int attackMaxTime = 3;
 
 	/// <summary>
@@ -85,9 +85,9 @@ public class EnemyAIBase
 	{
 		// Duration is whole seconds in [minTime, maxTime); the action runs once per frame until it
 		// elapses.
-		var stareBlanklyTime = Random.Range(minTime, maxTime);
+		var duration = Random.Range(minTime, maxTime);
 		var time = 0f;
-		while (time < stareBlanklyTime)
+		while (time < duration)
 		{
 			continuousAction?.Invoke();
 			time += Time.deltaTime;
@@ -133,7 +133,7 @@ public class EnemyAIBase
 		owner.AttackHitBox.SetActive(false);
 		// Runs on the owner directly rather than through StartCoroutine here, so changing
 		// behaviour does not cancel the cooldown.
-		owner.StartCoroutine(WaitAction(attackMixTime, attackMaxTime, () =>
+		owner.StartCoroutine(WaitAction(attackMinTime, attackMaxTime, () =>
 		{
 			attackSwitch = true;
 		}));

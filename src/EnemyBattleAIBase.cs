@@ -40,7 +40,7 @@ public class EnemyBattleAIBase
     protected int followMaxTime = 30;
 
     //怪物攻擊冷卻
-    protected int attackMixTime = 2; //2
+    protected int attackMinTime = 2; //2
     protected int attackMaxTime = 3; //3
 
     /// <summary>
@@ -230,7 +230,7 @@ public class EnemyBattleAIBase
 
         owner.AttackHitBox.SetActive(false);
         owner.UnitAnimator.SetBool("AttackBool", false);
-        owner.StartCoroutine(WaitAction(attackMixTime, attackMaxTime, () => { attackSwitch = true; }));
+        owner.StartCoroutine(WaitAction(attackMinTime, attackMaxTime, () => { attackSwitch = true; }));
     }
     #endregion
 

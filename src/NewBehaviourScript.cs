@@ -48,9 +48,9 @@ public class NewBehaviourScript : MonoBehaviour
     protected IEnumerator ContinuousAction(int minTime, int maxTime, System.Action continuousAction, System.Action completeAction)
     {
         // Integer Range excludes the max, so 30 and 40 give a wait of 30 to 39 seconds.
-        var stareBlanklyTime = Random.Range(minTime, maxTime);
+        var duration = Random.Range(minTime, maxTime);
         var time = 0f;
-        while (time < stareBlanklyTime)
+        while (time < duration)
         {
             // Fires once per frame until the elapsed time reaches the wait.
             continuousAction?.Invoke();

@@ -61,19 +61,19 @@ public class PlayerIdleState : UnitIdleState
             return;
         }
 
-        // Only dead enemies closer than 0.2 qualify, and temp shrinks to the nearest one found.
+        // Only dead enemies closer than 0.2 qualify, and closestDistance shrinks to the nearest one found.
         // For example, with enemies at 0.15 and 0.05, the one at 0.05 wins.
-        var dis = 0.2f;
-        var temp = dis;
+        var promptRange = 0.2f;
+        var closestDistance = promptRange;
         foreach (var item in MonoSingleton<UnitManager>.Instance.DieEnemyList)
         {
             var enemy = item as Enemy;
             if (enemy != null)
             {
-                var setTemp = Vector3.Distance(owner.transform.position, enemy.transform.position);
-                if (setTemp < temp)
+                var distance = Vector3.Distance(owner.transform.position, enemy.transform.position);
+                if (distance < closestDistance)
                 {
-                    temp = setTemp;
+                    closestDistance = distance;
                     closeDieUnit = item;
                 }
             }
@@ -88,8 +88,8 @@ public class PlayerIdleState : UnitIdleState
 
         // Re-measured because closeDieUnit may be left over from an earlier frame. Out of range
         // closes the prompt.
-        var dataDir = Vector3.Distance(owner.transform.position, closeDieUnit.transform.position);
-        if (dataDir < dis)
+        var closeDistance = Vector3.Distance(owner.transform.position, closeDieUnit.transform.position);
+        if (closeDistance < promptRange)
         {
             // This is called every frame while in range, and ShowInputF checks for F itself.
             MonoSingleton<UIManager>.Instance.ShowInputF(closeDieUnit, InputCallback);

@@ -27,8 +27,8 @@ public class UIManager : MonoSingleton<UIManager>
     {
         InputF.SetActive(true);
         InputF.transform.SetParent(Canvas.transform);
-        Vector3 localPosition = Camera.main.WorldToScreenPoint(followUnit.transform.position + new Vector3(0, 0.1f, 0));
-        InputF.transform.position = localPosition;
+        Vector3 screenPosition = Camera.main.WorldToScreenPoint(followUnit.transform.position + new Vector3(0, 0.1f, 0));
+        InputF.transform.position = screenPosition;
         // GetKeyDown is true for one frame only, so inputComplete fires once per F press.
         if (Input.GetKeyDown(KeyCode.F))
         {

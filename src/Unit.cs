@@ -76,9 +76,9 @@ public class Unit : MonoBehaviour
     /// <summary>
     /// The argument is stored as is, and CheckCanMove returns it unchanged.
     /// </summary>
-    public void FixMoveSwitch(bool dontMove)
+    public void FixMoveSwitch(bool canMove)
     {
-        CanMove = dontMove;
+        CanMove = canMove;
     }
 
     public bool CheckCanMove() => CanMove;

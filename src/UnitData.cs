@@ -6,10 +6,10 @@ public class UnitData
     public int Damage;
     public float MoveSpeed;
 
-    public UnitData(string name, UnitType unityType, int healthPoint, int damage, float moveSpeed)
+    public UnitData(string name, UnitType unitType, int healthPoint, int damage, float moveSpeed)
     {
         Name = name;
-        UnitType = unityType;
+        UnitType = unitType;
         HealthPoint = healthPoint;
         Damage = damage;
         MoveSpeed = moveSpeed;
