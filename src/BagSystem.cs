@@ -116,7 +116,7 @@ public class BagSystem : MonoBehaviour
     {
         if (Vector2.Distance(vector2, (CurrentWeaponImage.transform.position)) < 40)
         { 
-            bagWeapon.GetComponent<RectTransform>().transform.position = CurrentWeaponImage.transform.position;
+            bagWeapon.transform.position = CurrentWeaponImage.transform.position;
             bagWeapon.transform.SetParent(CurrentWeaponImage);
             // The dropped weapon becomes equipped and locked. The old one becomes draggable and
             // moves to the stored area.

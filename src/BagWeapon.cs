@@ -60,7 +60,7 @@ public class BagWeapon : BagHandle, IPointerDownHandler, IDragHandler, IPointerU
         isDragging = false;
 
         // Passes the world position, which CheckBag compares with the slot's transform.position.
-        MonoSingleton<TheGameManager>.Instance.CheckBag(rectTransform.transform.position, this);
+        MonoSingleton<TheGameManager>.Instance.CheckBag(rectTransform.position, this);
     }
 
     public void ReSet()

@@ -147,15 +147,15 @@ public class EnemyBattleAIBase
     protected void StartCoroutine(IEnumerator routine)
     {
         StopCoroutine();
-        this.coroutine = owner.StartCoroutine(routine);
+        coroutine = owner.StartCoroutine(routine);
     }
 
     protected void StopCoroutine()
     {
-        if (this.coroutine != null)
+        if (coroutine != null)
         {
             Debug.Log("StopCoroutine");
-            owner.StopCoroutine(this.coroutine);
+            owner.StopCoroutine(coroutine);
         }
     }
 

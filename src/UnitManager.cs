@@ -93,10 +93,10 @@ public class UnitManager : CommonFramework.Runtime.MonoSingleton<UnitManager>
         switch (TheGameManager.Instance.CurrentWeapon)
         {
             case BagWeaponType.Knife:
-                playerTemplate = Resources.Load("KnifePlayer").GetComponent<Unit>() as Player;
+                playerTemplate = Resources.Load("KnifePlayer").GetComponent<Player>();
                 break;
             case BagWeaponType.Ant:
-                playerTemplate = Resources.Load("AntPlayer").GetComponent<Unit>() as Player;
+                playerTemplate = Resources.Load("AntPlayer").GetComponent<Player>();
                 break;
         }
     }
@@ -133,17 +133,17 @@ public class UnitManager : CommonFramework.Runtime.MonoSingleton<UnitManager>
         switch (TheGameManager.Instance.CurrentWeapon)
         {
             case BagWeaponType.Knife:
-                playerTemplate = Resources.Load("KnifePlayer").GetComponent<Unit>() as Player;
+                playerTemplate = Resources.Load("KnifePlayer").GetComponent<Player>();
                 break;
             case BagWeaponType.Ant:
-                playerTemplate = Resources.Load("AntPlayer").GetComponent<Unit>() as Player;
+                playerTemplate = Resources.Load("AntPlayer").GetComponent<Player>();
                 break;
         }
         var go = GameObject.Instantiate(playerTemplate.gameObject);
         go.transform.position = position;
-        var player = go.GetComponent<Unit>();
+        var player = go.GetComponent<Player>();
         player.UnitData = UnitDataLibrary.PlayerData.Clone();
-        Player = player as Player;
+        Player = player;
         player.Init();
     }
 
@@ -152,9 +152,9 @@ public class UnitManager : CommonFramework.Runtime.MonoSingleton<UnitManager>
         // Needs playerTemplate to have been set by Init or ReInitPlayer.
         var go = GameObject.Instantiate(playerTemplate.gameObject);
         go.transform.position = GetCurrentScenePos();
-        var player = go.GetComponent<Unit>();
+        var player = go.GetComponent<Player>();
         player.UnitData = UnitDataLibrary.PlayerData.Clone();
-        Player = player as Player;
+        Player = player;
         player.Init();
     }
 
