@@ -25,9 +25,9 @@ namespace CommonFramework.Runtime
             }
             else
             {
-                List<Delegate> l = new List<Delegate>();
-                l.Add(callback);
-                eventList.Add(typeof(T), l);
+                List<Delegate> callbackList = new List<Delegate>();
+                callbackList.Add(callback);
+                eventList.Add(typeof(T), callbackList);
             }
         }
         
@@ -39,9 +39,9 @@ namespace CommonFramework.Runtime
             }
             else
             {
-                List<Delegate> l = new List<Delegate>();
-                l.Add(callback);
-                eventList.Add(type, l);
+                List<Delegate> callbackList = new List<Delegate>();
+                callbackList.Add(callback);
+                eventList.Add(type, callbackList);
             }
         }
    
