@@ -61,8 +61,8 @@ public class PlayerIdleState : UnitIdleState
             return;
         }
 
-        // Only dead enemies closer than 0.2 qualify, and closestDistance shrinks to the nearest one found.
-        // For example, with enemies at 0.15 and 0.05, the one at 0.05 wins.
+        // Only dead enemies closer than 0.2 qualify, and closestDistance shrinks to the nearest one
+        // found. For example, with enemies at 0.15 and 0.05, the one at 0.05 wins.
         var promptRange = 0.2f;
         var closestDistance = promptRange;
         foreach (var item in MonoSingleton<UnitManager>.Instance.DieEnemyList)
